@@ -35,6 +35,8 @@ public class DifficultyManager : MonoBehaviour
     //increaseManagerDifficulties
     void increaseManagerDifficulties()
     {
+        Managers.Instance.followManager.increaseDifficulty();
+        Managers.Instance.dropItemManager.increaseDifficulty();
     }
 
 

@@ -52,6 +52,8 @@ public class GameStartManager : MonoBehaviour
         //only for start phase. otherwise in PlayerCarSettings.cs script there is infinite initialize
         Managers.Instance.playerCarSettings.updateDriftLevelForStartBugFix();
 
+        Managers.Instance.playerCarSettings.setCarColor(false);
+
 
     }
 }

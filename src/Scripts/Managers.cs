@@ -119,6 +119,8 @@ public class Managers : MonoBehaviour
     public void resetDetecors()
     {
         log("Resetting detectors...");
+        crashDetector.reset();
+        fallDetector.reset();
     }
 
     public void resetManagers()

@@ -31,6 +31,7 @@ public class GameMainManager : MonoBehaviour {
 	}
 
 	void Start(){
+		setUp();
 		AdManager.Instance.adStrategies.increaseCountForAppOpen ();
 	}
 

@@ -30,7 +30,7 @@ public class DB {
 		log("Saved data (Key: " + key + " - Value: " + newValue + ")");
 	}
 
-	public static int loadDataInt(string key, int defaultValue, bool createAndSaveWithDefaultIfNotExist){
+	public static int loadDataInt(string key, int defaultValue = 0, bool createAndSaveWithDefaultIfNotExist = false){
 		if(ES2.Exists(key)){
 			int val = ES2.Load<int>(key);
 			log("Loaded data (Key: " + key + " - Value: " + val + ")");
@@ -47,7 +47,7 @@ public class DB {
 		}
 	}
 	
-	public static float loadDataFloat(string key, float defaultValue, bool createAndSaveWithDefaultIfNotExist){
+	public static float loadDataFloat(string key, float defaultValue, bool createAndSaveWithDefaultIfNotExist = false){
 		if(ES2.Exists(key)){
 			float val = ES2.Load<float>(key);
 			log("Loaded data (Key: " + key + " - Value: " + val + ")");

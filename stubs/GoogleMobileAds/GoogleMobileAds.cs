@@ -1,0 +1,27 @@
+// Stand-in for the Google Mobile Ads plug-in (an ad service, not rebuilt): logs what it would load,
+// show or hide.
+using UnityEngine;
+
+namespace GoogleMobileAds.Api {
+	public enum AdPosition { Top, Bottom }
+
+	public class AdSize {
+		public static readonly AdSize SmartBanner = new AdSize();
+	}
+
+	public class AdRequest {
+		public class Builder {
+			public AdRequest Build() { return new AdRequest(); }
+		}
+	}
+
+	public class BannerView {
+		private readonly string adUnitId;
+
+		public BannerView(string adUnitId, AdSize adSize, AdPosition position) { this.adUnitId = adUnitId; }
+
+		public void LoadAd(AdRequest request) { Debug.Log("GoogleMobileAds: loading banner " + adUnitId); }
+		public void Show() { Debug.Log("GoogleMobileAds: showing banner " + adUnitId); }
+		public void Hide() { Debug.Log("GoogleMobileAds: hiding banner " + adUnitId); }
+	}
+}
