@@ -147,7 +147,10 @@ namespace UnityEngine {
 				c.gameObject.components.Remove(c);
 				return;
 			}
-			if (go.activeInHierarchy && !loading) activationChanged(go, false);
+			if (go.activeInHierarchy && !loading) {
+				go.active = false;
+				activationChanged(go, false);
+			}
 			List<GameObject> all = new List<GameObject> { go };
 			for (int i = 0; i < all.Count; i++)
 				foreach (Transform child in all[i].transform) all.Add(child.gameObject);
