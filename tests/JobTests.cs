@@ -311,6 +311,7 @@ public class JobTests : Play {
 		Assert.Equal(data.currentDistance.ToString("0.0") + " km", text("OverDistance"));
 		Assert.Equal(data.bestSpeed, DB.loadDataInt("KeyBestSpeed"));
 		Assert.Contains("AdStrategies: Count for game fail: 1", log);
+		Assert.Equal(0, managers.crashDetector.crashCounter);
 	}
 
 	[Fact]
