@@ -68,6 +68,8 @@ public static class Program {
 	static void show() {
 		Console.WriteLine("state: " + GameStateManager.Instance.currentGameState + ", mode: " + GameStateManager.Instance.gamePlayMode + ", time scale: " + Time.timeScale);
 		foreach (UILabel label in UnityEngine.Object.FindObjectsOfType(typeof(UILabel))) Console.WriteLine(label.name + ": " + label.text);
+		foreach (UISlider slider in UnityEngine.Object.FindObjectsOfType(typeof(UISlider))) Console.WriteLine(slider.name + ": " + slider.value.ToString(CultureInfo.InvariantCulture));
+		foreach (UIToggle toggle in UnityEngine.Object.FindObjectsOfType(typeof(UIToggle))) Console.WriteLine(toggle.name + ": " + (toggle.value ? "on" : "off"));
 		List<string> buttons = new List<string>();
 		foreach (MonoBehaviour b in UnityEngine.Object.FindObjectsOfType(typeof(MonoBehaviour))) {
 			Type t = b.GetType();

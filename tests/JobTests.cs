@@ -183,7 +183,7 @@ public class JobTests : Play {
 			Assert.Equal(distances[i], follow.distance);
 			Assert.Equal(heights[i], follow.height);
 		}
-		Assert.True(Vector3.Distance(new Vector3(-6f, 3f, 0f), managers.camera.transform.position) < 0.001f);
+		Assert.True((new Vector3(-6f, 3f, 0f) - managers.camera.transform.position).magnitude < 0.001f);
 	}
 
 	[Fact]

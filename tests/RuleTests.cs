@@ -197,9 +197,9 @@ public class RuleTests : Play {
 		Assert.False(customer.activeSelf);
 
 		ParkDetector lot = find("ParkingLot").GetComponent<ParkDetector>();
-		lot.SendMessage("OnTriggerEnter", vehicle.collider);
+		lot.gameObject.SendMessage("OnTriggerEnter", vehicle.collider);
 		Assert.False(lot.isVehicleInParkingLot);
-		lot.SendMessage("OnTriggerEnter", playerCar.collider);
+		lot.gameObject.SendMessage("OnTriggerEnter", playerCar.collider);
 		Assert.True(lot.isVehicleInParkingLot);
 	}
 

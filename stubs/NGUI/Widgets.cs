@@ -29,12 +29,10 @@ public static class NGUITools {
 // Sets the alpha of the object's widget at once; delay is kept.
 public class TweenAlpha : MonoBehaviour {
 	public float delay;
-	public float value;
 
 	public static TweenAlpha Begin(GameObject go, float duration, float alpha) {
 		TweenAlpha tween = go.GetComponent<TweenAlpha>();
 		if (tween == null) tween = go.AddComponent<TweenAlpha>();
-		tween.value = alpha;
 		UIWidget widget = go.GetComponent<UIWidget>();
 		if (widget != null) widget.alpha = alpha;
 		return tween;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public class RevMob {
-	public enum Test { DISABLED, WITH_ADS, WITHOUT_ADS }
+	public enum Test { DISABLED, WITH_ADS }
 
 	public static RevMob Start(Dictionary<string, string> appIds, string gameObjectName) {
 		Debug.Log("RevMob: started for " + gameObjectName);

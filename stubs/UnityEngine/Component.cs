@@ -15,9 +15,7 @@ namespace UnityEngine {
 		public Collider collider { get { return gameObject.collider; } }
 
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
-		public void SendMessage(string methodName, object value = null) { gameObject.SendMessage(methodName, value); }
 
 		internal Component cloneRaw() { return (Component)MemberwiseClone(); }
 	}

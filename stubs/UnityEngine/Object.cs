@@ -22,7 +22,6 @@ namespace UnityEngine {
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public override bool Equals(object other) { return ReferenceEquals(this, other); }
 		public override int GetHashCode() { return base.GetHashCode(); }
-		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
 		public static Object FindObjectOfType(Type type) {
 			foreach (Component c in Engine.liveComponents())
@@ -71,8 +70,6 @@ namespace UnityEngine {
 		public Transform transform { get; private set; }
 		public GameObject gameObject { get { return this; } }
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name) {
 			this.name = name;
 			transform = new Transform();
@@ -113,12 +110,6 @@ namespace UnityEngine {
 		public T GetComponent<T>() where T : Component {
 			foreach (Component c in components)
 				if (c is T) return (T)c;
-			return null;
-		}
-
-		public Component GetComponent(Type type) {
-			foreach (Component c in components)
-				if (type.IsInstanceOfType(c)) return c;
 			return null;
 		}
 

@@ -16,7 +16,7 @@ namespace UnityEngine {
 		public bool enabled = true;
 		public bool isTrigger;
 
-		public Rigidbody attachedRigidbody {
+		internal Rigidbody attachedRigidbody {
 			get {
 				for (Transform t = transform; t != null; t = t.parent)
 					if (t.rigidbody != null) return t.rigidbody;
@@ -53,12 +53,10 @@ namespace UnityEngine {
 	public class Collision {
 		public Collider collider;
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public struct RaycastHit {
 		public Vector3 point;
-		public float distance;
 		public Collider collider;
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
@@ -137,7 +135,7 @@ namespace UnityEngine {
 				}
 				if (inside || missed || near > far || near > best) continue;
 				best = near;
-				hitInfo = new RaycastHit { point = origin + d * near, distance = near, collider = c };
+				hitInfo = new RaycastHit { point = origin + d * near, collider = c };
 			}
 			return hitInfo.collider != null;
 		}
