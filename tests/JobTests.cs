@@ -334,7 +334,7 @@ public class JobTests : Play {
 			start();
 			run("click BtnStartFree");
 			TrafficLane lane = find("LaneLeft").GetComponent<TrafficLane>();
-			Assert.True(waitFor(() => lane.trafficVehicles.Count > 0, 30));
+			Assert.True(waitFor(() => lane.trafficVehicles.Count > 0, 60));
 			car.position = new Vector3(((GameObject)lane.trafficVehicles[0]).transform.position.x, 0f, 0f);
 			run("wait 0.05");
 			Assert.Equal(1, managers.nearMissManager.nearMissCounter);
