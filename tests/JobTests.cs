@@ -439,6 +439,14 @@ public class JobTests : Play {
 			managers.stageManager.nextStage();
 			Assert.Equal(36f, police.speedMax);
 			Assert.Equal(200f, police.distanceToFail);
+			police.transform.position = car.position - new Vector3(500f, 0f, 0f);
+			Engine.RunFrame();
+			Assert.Equal(125f - 5f * police.difficultyLevel, car.position.x - police.transform.position.x, 0.01f);
+			GameObject mostRight = managers.dropItemManager.pivots[2];
+			for (int i = 0; i < 8; i++) managers.dropItemManager.increaseDifficulty();
+			Assert.True(waitFor(() => mostRight.activeSelf, 10, 0.05f));
+			managers.dropItemManager.stopAndResetManager();
+			Assert.False(mostRight.activeSelf);
 		} finally {
 			FollowManager.onChaseFailed -= failed;
 		}
@@ -539,6 +547,10 @@ public class JobTests : Play {
 		start();
 		Assert.Equal(2, count("GoogleMobileAds: showing banner"));
 		Assert.Contains("AdManager: Wont show AD! Platfrom is LinuxPlayer", log);
+		AdCompany_Admob admob = AdManager.Instance.adCompanies.admob;
+		admob.isTest = true;
+		admob.setUp();
+		Assert.Equal(1, count("GoogleMobileAds: loading test banner"));
 	}
 
 	[Fact]

@@ -166,6 +166,23 @@ public class RuleTests : Play {
 		vehicle.GetComponent<Crashable>().isCrashed = false;
 		nearMiss.nearMiss(vehicle);
 		Assert.Equal(2, nearMiss.nearMissCounter);
+		nearMiss.stopAndResetManager();
+		Assert.Equal(1f, Time.timeScale);
+	}
+
+	[Fact]
+	public void aSingletonReadBeforeItsAwakeStaysTheSceneObject() {
+		UIManager ui = null;
+		GameDataManager dataManager = null;
+		Engine.LoadScene(() => {
+			ui = new GameObject("UIManager").AddComponent<UIManager>();
+			dataManager = new GameObject("GameDataManager").AddComponent<GameDataManager>();
+			Assert.Same(ui, UIManager.Instance);
+			Assert.Same(dataManager, GameDataManager.Instance);
+		});
+		Assert.Same(ui, UIManager.Instance);
+		Assert.Same(dataManager, GameDataManager.Instance);
+		Assert.NotNull(dataManager.gameData);
 	}
 
 	[Fact]

@@ -212,6 +212,9 @@ public class DropItemManager : MonoBehaviour
 
         difficultyLevel = 1;
 
+        //deactivate most right pivot
+        pivots[pivots.Length - 1].SetActive(false);
+
         //despawn all from obj pool
         PathologicalGames.PoolManager.Pools["DropItemPool"].DespawnAll();
         activeDroppedItems.Clear();

@@ -118,6 +118,12 @@ public class FollowManager : MonoBehaviour
     {
         transform.Translate(Vector3.right * Time.deltaTime * speed);
 
+        //stays no further behind the player than the follow distance
+        if (player.transform.position.x - transform.position.x > followDistance)
+        {
+            transform.position = new Vector3(player.transform.position.x - followDistance, transform.position.y, transform.position.z);
+        }
+
 
     }
 

@@ -37,7 +37,7 @@ public class GameDataManager : MonoBehaviour
 
     void Awake()
     {
-        if (mInstance == null)
+        if (mInstance == null || mInstance == this)
         {
             mInstance = this;
             setUp();

@@ -10,8 +10,15 @@ namespace GoogleMobileAds.Api {
 	}
 
 	public class AdRequest {
+		public const string TestDeviceSimulator = "SIMULATOR";
+
+		internal bool isTest;
+
 		public class Builder {
-			public AdRequest Build() { return new AdRequest(); }
+			private readonly AdRequest request = new AdRequest();
+
+			public Builder AddTestDevice(string deviceId) { request.isTest = true; return this; }
+			public AdRequest Build() { return request; }
 		}
 	}
 
@@ -20,7 +27,9 @@ namespace GoogleMobileAds.Api {
 
 		public BannerView(string adUnitId, AdSize adSize, AdPosition position) { this.adUnitId = adUnitId; }
 
-		public void LoadAd(AdRequest request) { Debug.Log("GoogleMobileAds: loading banner " + adUnitId); }
+		public void LoadAd(AdRequest request) {
+			Debug.Log("GoogleMobileAds: loading " + (request.isTest ? "test " : "") + "banner " + adUnitId);
+		}
 		public void Show() { Debug.Log("GoogleMobileAds: showing banner " + adUnitId); }
 		public void Hide() { Debug.Log("GoogleMobileAds: hiding banner " + adUnitId); }
 	}

@@ -188,6 +188,10 @@ public class NearMissManager : MonoBehaviour
         nearMissCounter = 0;
 
         // slow motion mechanism
+        if (startSlowMotion)
+        {
+            Time.timeScale = 1f;
+        }
         startSlowMotion = false;
 
         timer = 0f;

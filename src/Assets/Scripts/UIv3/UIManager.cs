@@ -32,7 +32,7 @@ public class UIManager : MonoBehaviour {
 	}
 	
 	void Awake () {
-		if(mInstance == null){
+		if(mInstance == null || mInstance == this){
 			mInstance = this;
 			
 			DontDestroyOnLoad(gameObject);

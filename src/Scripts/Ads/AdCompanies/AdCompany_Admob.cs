@@ -25,8 +25,10 @@ public class AdCompany_Admob : MonoBehaviour, IAdCompany
 
 		banner = new GoogleMobileAds.Api.BannerView(adUnitId, GoogleMobileAds.Api.AdSize.SmartBanner, GoogleMobileAds.Api.AdPosition.Bottom);
 
-		// Create an empty ad request.
-		GoogleMobileAds.Api.AdRequest request = new GoogleMobileAds.Api.AdRequest.Builder().Build();
+		// Create an empty ad request, a test one in test mode.
+		GoogleMobileAds.Api.AdRequest.Builder builder = new GoogleMobileAds.Api.AdRequest.Builder();
+		if(isTest) builder.AddTestDevice(GoogleMobileAds.Api.AdRequest.TestDeviceSimulator);
+		GoogleMobileAds.Api.AdRequest request = builder.Build();
 		// Load the banner with the request.
 		banner.LoadAd(request);
 	}
