@@ -114,8 +114,8 @@ public class DropItemManager : MonoBehaviour
     {
         if (activeDroppedItems.Count > 0)
         {
-            GameObject tempObject = (GameObject)activeDroppedItems[0];
-            if ((player.transform.position.x - tempObject.transform.position.x) > distanceDestroy)
+            GameObject droppedItem = (GameObject)activeDroppedItems[0];
+            if ((player.transform.position.x - droppedItem.transform.position.x) > distanceDestroy)
             {
                 PathologicalGames.PoolManager.Pools["DropItemPool"].Despawn(((GameObject)activeDroppedItems[0]).transform);
                 activeDroppedItems.Remove((GameObject)activeDroppedItems[0]);
@@ -133,30 +133,30 @@ public class DropItemManager : MonoBehaviour
         {
             stage = Random.Range(0, dropItemList.Length);
         }
-        Transform temp = PathologicalGames.PoolManager.Pools["DropItemPool"].Spawn(dropItemList[stage].transform);
-        temp.transform.position = new Vector3(pivot.gameObject.transform.position.x,
+        Transform dropItem = PathologicalGames.PoolManager.Pools["DropItemPool"].Spawn(dropItemList[stage].transform);
+        dropItem.transform.position = new Vector3(pivot.gameObject.transform.position.x,
                                               pivot.gameObject.transform.position.y,
                                               pivot.gameObject.transform.position.z);
-        temp.gameObject.transform.rotation = Quaternion.Euler(Random.Range(0, 360), Random.Range(0, 360), Random.Range(0, 360));
+        dropItem.gameObject.transform.rotation = Quaternion.Euler(Random.Range(0, 360), Random.Range(0, 360), Random.Range(0, 360));
 
         //if there is force then add force and set velocity
-        if (temp.gameObject.rigidbody != null)
+        if (dropItem.gameObject.rigidbody != null)
         {
 
-            temp.gameObject.rigidbody.velocity = Vector3.zero;
-            temp.gameObject.rigidbody.angularVelocity = Vector3.zero;
+            dropItem.gameObject.rigidbody.velocity = Vector3.zero;
+            dropItem.gameObject.rigidbody.angularVelocity = Vector3.zero;
 
             pivot.transform.rotation = Quaternion.Euler(pivot.transform.rotation.x,
                                                         Random.Range(-30, 30),
                                                         pivot.transform.rotation.z);
 
-            temp.rigidbody.AddForce(-pivot.gameObject.transform.right * (Random.Range(minPower, maxPower) * temp.gameObject.rigidbody.mass));
+            dropItem.rigidbody.AddForce(-pivot.gameObject.transform.right * (Random.Range(minPower, maxPower) * dropItem.gameObject.rigidbody.mass));
 
-            temp.rigidbody.AddTorque(((new Vector3(40, 40, 40)) * (Random.Range(minPower, maxPower) * temp.gameObject.rigidbody.mass)));
+            dropItem.rigidbody.AddTorque(((new Vector3(40, 40, 40)) * (Random.Range(minPower, maxPower) * dropItem.gameObject.rigidbody.mass)));
         }
 
         //set crised property to false so it can be added once again.
-        Crashable crashable = temp.GetComponent<Crashable>();
+        Crashable crashable = dropItem.GetComponent<Crashable>();
 
         if (crashable != null)
         {
@@ -164,11 +164,11 @@ public class DropItemManager : MonoBehaviour
         }
 
         //add to active dropped items
-        activeDroppedItems.Add(temp.gameObject);
+        activeDroppedItems.Add(dropItem.gameObject);
 
-        log("Created drop item: " + temp.name);
+        log("Created drop item: " + dropItem.name);
 
-        return temp.gameObject;
+        return dropItem.gameObject;
     }
 
 

@@ -92,7 +92,7 @@ public class GameEndManager : MonoBehaviour
     }
 
     // Observer
-    public void gameEndedByCollectedItems(GameObject c1, GameObject collecteObject, int numbeOfCollecteItems)
+    public void gameEndedByCollectedItems(GameObject thisObject, GameObject collecteObject, int numbeOfCollecteItems)
     {
     }
 

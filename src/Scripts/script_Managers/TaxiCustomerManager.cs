@@ -114,7 +114,7 @@ public class TaxiCustomerManager : MonoBehaviour
 		}
 	}
 
-	public void takeCustomer (GameObject g1, GameObject g2, int c)
+	public void takeCustomer (GameObject thisObject, GameObject collidedObject, int collideCounter)
 	{
 		//  SET LOCATION FOR DROP OBJECT
 		distanceToCarry = Random.Range (2100f, 4500f);
