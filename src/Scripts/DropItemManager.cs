@@ -117,8 +117,8 @@ public class DropItemManager : MonoBehaviour
             GameObject droppedItem = (GameObject)activeDroppedItems[0];
             if ((player.transform.position.x - droppedItem.transform.position.x) > distanceDestroy)
             {
-                PathologicalGames.PoolManager.Pools["DropItemPool"].Despawn(((GameObject)activeDroppedItems[0]).transform);
-                activeDroppedItems.Remove((GameObject)activeDroppedItems[0]);
+                PathologicalGames.PoolManager.Pools["DropItemPool"].Despawn(droppedItem.transform);
+                activeDroppedItems.Remove(droppedItem);
             }
         }
     }

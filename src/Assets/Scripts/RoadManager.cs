@@ -121,7 +121,7 @@ public class RoadManager : MonoBehaviour
             {
                 PathologicalGames.PoolManager.Pools["RoadPool"].Despawn(((GameObject)activeRoads[0]).transform);
 
-                activeRoads.Remove((GameObject)activeRoads[0]);
+                activeRoads.Remove(activeRoads[0]);
             }
         }
     }

@@ -11,8 +11,7 @@ public class StageManager: MonoBehaviour
     // go to the next stage
     public void nextStage()
     {
-        int stageTemp = stage;
-        if (stageTemp + 1 <= StageManager.NUMBER_OF_STAGES)
+        if (stage + 1 <= StageManager.NUMBER_OF_STAGES)
         {
             stage++;
             setUpStage(stage);

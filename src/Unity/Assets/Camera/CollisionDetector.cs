@@ -56,7 +56,7 @@ public class CollisionDetector : MonoBehaviour {
 					broadcast(gameObject, collision.gameObject);
 				}
 			}else if(collisionLevel == CollisionLevel.ANY){
-				if(collision.gameObject.tag == tagCollisionObject || (1 << collision.gameObject.layer) == (int)detectionLayer){
+				if(collision.gameObject.tag == tagCollisionObject || (1 << collision.gameObject.layer) == detectionLayer){
 					log("Collided (ENTER) to an object - " + collision.gameObject.name + " (By TAG or LAYER)");
 					collided();
 					broadcast(gameObject, collision.gameObject);
@@ -86,7 +86,7 @@ public class CollisionDetector : MonoBehaviour {
 					broadcast(gameObject, collision.gameObject);
 				}
 			}else if(collisionLevel == CollisionLevel.ANY){
-				if(collision.gameObject.activeSelf && (collision.gameObject.tag == tagCollisionObject || (1 << collision.gameObject.layer) == (int)detectionLayer)){
+				if(collision.gameObject.activeSelf && (collision.gameObject.tag == tagCollisionObject || (1 << collision.gameObject.layer) == detectionLayer)){
 					log("Collided (TRIGGER) to an object - " + collision.gameObject.name + " (By TAG or LAYER)");
 					collision.gameObject.SetActive(false);
 					collided();

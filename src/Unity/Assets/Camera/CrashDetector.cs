@@ -37,7 +37,7 @@ public class CrashDetector : MonoBehaviour {
 				crashed(collision.gameObject);
 			}
 		}else if(detectionType == CrashDetection.ANY){
-			if(collision.gameObject.tag == tagCrashableObject || (1 << collision.gameObject.layer) == (int)detectionLayer){
+			if(collision.gameObject.tag == tagCrashableObject || (1 << collision.gameObject.layer) == detectionLayer){
 				log("Crashed to an object - " + collision.gameObject.name + " (By TAG or LAYER)");
 				crashed(collision.gameObject);
 			}

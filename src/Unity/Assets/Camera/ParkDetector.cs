@@ -39,7 +39,7 @@ public class ParkDetector : MonoBehaviour {
 				isVehicleInParkingLot = true;
 			}
 		}else if(detectionType == ParkDetection.ANY){
-			if(other.gameObject.tag == tagParkableObject || (1 << other.gameObject.layer) == (int)detectionLayer){
+			if(other.gameObject.tag == tagParkableObject || (1 << other.gameObject.layer) == detectionLayer){
 				isVehicleInParkingLot = true;
 			}
 		}
@@ -61,7 +61,7 @@ public class ParkDetector : MonoBehaviour {
 				isVehicleInParkingLot = false;
 			}
 		}else if(detectionType == ParkDetection.ANY){
-			if(other.gameObject.tag == tagParkableObject || (1 << other.gameObject.layer) == (int)detectionLayer){
+			if(other.gameObject.tag == tagParkableObject || (1 << other.gameObject.layer) == detectionLayer){
 				isVehicleInParkingLot = false;
 			}
 		}
