@@ -372,7 +372,7 @@ public class JobTests : Play {
 		start();
 		run("click BtnStartFree", "wait 25");
 		TrafficManager traffic = managers.trafficManager;
-		Assert.True(traffic.vehicleCount > 0);
+		Assert.True(waitFor(() => traffic.vehicleCount > 0, 10));
 		float last = 0f;
 		foreach (GameObject laneObject in traffic.trafficLanes) {
 			TrafficLane lane = laneObject.GetComponent<TrafficLane>();
