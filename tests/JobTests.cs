@@ -303,6 +303,7 @@ public class JobTests : Play {
 		start();
 		run("click BtnStartFree", "press BtnGas");
 		Assert.True(waitFor(() => state == States.GAME_OVER, 60));
+		run("wait 0.1");
 		Assert.NotNull(find("PanelGameOver"));
 		Assert.Equal("YOU SHALL NOT CRASH, OR EVEN SCRACTH!", text("GameEndMessage"));
 		Assert.True(data.currentBestSpeed > 30);
