@@ -117,20 +117,20 @@ public class DatabaseManager : MonoBehaviour
         GameDataManager.Instance.gameData.bestDriftTime = DB.loadDataFloat("KeyBestDriftTime", 0f, true);
         GameDataManager.Instance.gameData.bestObjectCollected = DB.loadDataInt("KeyBestObjectCollected", 0, true);
 
-        GameDataManager.Instance.gameData.carColorIndex = DB.loadDataInt("KeyCarColorIndex", 0, true);
-        GameDataManager.Instance.gameData.carSpoilerIndex = DB.loadDataInt("KeyCarSpoilerIndex", 0, true);
-        GameDataManager.Instance.gameData.carSteeringWheelLevel = DB.loadDataInt("KeyCarSteeringWheelLevel", 1, true);
-        GameDataManager.Instance.gameData.carDriftLevel = DB.loadDataInt("KeyCarDriftLevel", 1, true);
-        GameDataManager.Instance.gameData.carMotorPeakPerformanceLevel = DB.loadDataInt("KeyCarMotorPeekPerformanceLevel", 1, true);
-        GameDataManager.Instance.gameData.carBrakeMaxLevel = DB.loadDataInt("KeyCarBrakeMaxLevel", 1, true);
-        GameDataManager.Instance.gameData.carEspLevel = DB.loadDataInt("KeyCarEspLevel", 1, true);
+        GameDataManager.Instance.gameData.carColorIndex = DB.loadDataInt("KeyCarColorIndex", PlayerCarSettings.carColorIndexDefault, true);
+        GameDataManager.Instance.gameData.carSpoilerIndex = DB.loadDataInt("KeyCarSpoilerIndex", PlayerCarSettings.carSpoilerIndexDefault, true);
+        GameDataManager.Instance.gameData.carSteeringWheelLevel = DB.loadDataInt("KeyCarSteeringWheelLevel", PlayerCarSettings.carSteeringWheelLevel, true);
+        GameDataManager.Instance.gameData.carDriftLevel = DB.loadDataInt("KeyCarDriftLevel", PlayerCarSettings.carDriftLevelDefault, true);
+        GameDataManager.Instance.gameData.carMotorPeakPerformanceLevel = DB.loadDataInt("KeyCarMotorPeekPerformanceLevel", PlayerCarSettings.carMotorPeakPerformanceLevelDefault, true);
+        GameDataManager.Instance.gameData.carBrakeMaxLevel = DB.loadDataInt("KeyCarBrakeMaxLevel", PlayerCarSettings.carBrakeMaxLevelDefault, true);
+        GameDataManager.Instance.gameData.carEspLevel = DB.loadDataInt("KeyCarEspLevel", PlayerCarSettings.carEspLevelDefault, true);
         GameDataManager.Instance.gameData.carHeightLevel = DB.loadDataInt("KeyCarHeightLevel", 5, true);
-        GameDataManager.Instance.gameData.carHasAbs = DB.loadDataBool("KeyCarHasAbs", true, true);
-        GameDataManager.Instance.gameData.carHasTc = DB.loadDataBool("KeyCarHasTc", true, true);
-        GameDataManager.Instance.gameData.carHasEsp = DB.loadDataBool("KeyCarHasEsp", true, true);
-        GameDataManager.Instance.gameData.carHasSkidmarks = DB.loadDataBool("KeyCarHasSkidmarks", true, true);
-        GameDataManager.Instance.gameData.carHasDamanage = DB.loadDataBool("KeyCarHasDamage", true, true);
-        GameDataManager.Instance.gameData.carHasSmoke = DB.loadDataBool("KeyCarHasSmoke", true, true);
+        GameDataManager.Instance.gameData.carHasAbs = DB.loadDataBool("KeyCarHasAbs", PlayerCarSettings.carHasAbsDefault, true);
+        GameDataManager.Instance.gameData.carHasTc = DB.loadDataBool("KeyCarHasTc", PlayerCarSettings.carHasTcDefault, true);
+        GameDataManager.Instance.gameData.carHasEsp = DB.loadDataBool("KeyCarHasEsp", PlayerCarSettings.carHasEspDefault, true);
+        GameDataManager.Instance.gameData.carHasSkidmarks = DB.loadDataBool("KeyCarHasSkidmarks", PlayerCarSettings.carHasSkidmarksDefault, true);
+        GameDataManager.Instance.gameData.carHasDamanage = DB.loadDataBool("KeyCarHasDamage", PlayerCarSettings.carHasDamanageDefault, true);
+        GameDataManager.Instance.gameData.carHasSmoke = DB.loadDataBool("KeyCarHasSmoke", PlayerCarSettings.carHasSmoke, true);
 
         updateCrashAllowanceCost();
 

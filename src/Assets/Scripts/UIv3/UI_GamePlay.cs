@@ -124,8 +124,8 @@ public class UI_GamePlay : MonoBehaviour {
 			lblCarryCountdown.text = ( TimeManager.getGameTime( Managers.Instance.timeManager.countDown ) ).ToString();
 			
 			// convert m to km
-			float carriedKm = Managers.Instance.taxiCustomerManager.distanceCarried / 1000.0f;
-			float carryingTotalKm = Managers.Instance.taxiCustomerManager.distanceToCarry / 1000.0f;
+			float carriedKm = Managers.Instance.taxiCustomerManager.distanceCarried / TaxiCustomerManager.UNIT_CONVERSION;
+			float carryingTotalKm = Managers.Instance.taxiCustomerManager.distanceToCarry / TaxiCustomerManager.UNIT_CONVERSION;
 			lblDistanceToCarry.text = carriedKm.ToString("0.0") + " / " + carryingTotalKm.ToString("0.0") + " KM";
 		}
 		// Challenge mode hud - END
