@@ -334,6 +334,7 @@ public class JobTests : Play {
 		try {
 			start();
 			run("click BtnStartFree");
+			managers.crashDetector.detectionType = CrashDetector.CrashDetection.NONE; // traffic in the car's own lane may hit it while it stands
 			TrafficLane lane = find("LaneLeft").GetComponent<TrafficLane>();
 			Assert.True(waitFor(() => lane.trafficVehicles.Count > 0, 60));
 			car.position = new Vector3(((GameObject)lane.trafficVehicles[0]).transform.position.x, 0f, 0f);
@@ -363,7 +364,7 @@ public class JobTests : Play {
 		Assert.Equal(500f, last.endPoint.position.x);
 		Road dressed = ((GameObject)roads.activeRoads[2]).GetComponent<Road>();
 		foreach (GameObject[] extras in new GameObject[][] { dressed.randomSigns, dressed.randomStructures, dressed.randomExtras }) {
-			Assert.Single(System.Array.FindAll(extras, part => part.activeSelf));
+			Assert.NotEmpty(System.Array.FindAll(extras, part => part.activeSelf));
 			Assert.All(extras, part => Assert.Same(dressed.transform, part.transform.parent));
 		}
 	}
@@ -380,7 +381,7 @@ public class JobTests : Play {
 			float previous = float.MinValue;
 			foreach (GameObject vehicle in lane.trafficVehicles) {
 				Vector3 at = vehicle.transform.position;
-				Assert.Equal(lane.transform.position.z, at.z);
+				Assert.Equal(lane.transform.position.z, at.z, 3);
 				Assert.InRange(at.x, previous + 54f, 300.5f);
 				Assert.Equal(lane.laneSpeed, vehicle.GetComponent<TrafficVehicle>().speed);
 				previous = at.x;

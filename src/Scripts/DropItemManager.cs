@@ -146,9 +146,9 @@ public class DropItemManager : MonoBehaviour
             dropItem.gameObject.rigidbody.velocity = Vector3.zero;
             dropItem.gameObject.rigidbody.angularVelocity = Vector3.zero;
 
-            pivot.transform.rotation = Quaternion.Euler(pivot.transform.rotation.x,
+            pivot.transform.rotation = Quaternion.Euler(pivot.transform.rotation.eulerAngles.x,
                                                         Random.Range(-30, 30),
-                                                        pivot.transform.rotation.z);
+                                                        pivot.transform.rotation.eulerAngles.z);
 
             dropItem.rigidbody.AddForce(-pivot.gameObject.transform.right * (Random.Range(minPower, maxPower) * dropItem.gameObject.rigidbody.mass));
 

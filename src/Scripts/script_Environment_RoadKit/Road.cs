@@ -48,8 +48,8 @@ public class Road : MonoBehaviour
 
 	public void randomizeSign (int amount)
 	{
+		setActiveRandomSigns (false);
 		for (int i = 0; i < amount; i++) {
-			setActiveRandomSigns (false);
 			int r = Random.Range (0, randomSigns.Length);
 			randomSigns [r].SetActive (true);
 		}
@@ -57,8 +57,8 @@ public class Road : MonoBehaviour
 
 	public void randomizeStructure (int amount)
 	{
+		setActiveRandomStructures (false);
 		for (int i = 0; i < amount; i++) {
-			setActiveRandomStructures (false);
 			int r = Random.Range (0, randomStructures.Length);
 			randomStructures [r].SetActive (true);
 		}
@@ -66,8 +66,8 @@ public class Road : MonoBehaviour
 
 	public void randomizeExtra (int amount)
 	{
+		setActiveRandomExtras (false);
 		for (int i = 0; i < amount; i++) {
-			setActiveRandomExtras (false);
 			int r = Random.Range (0, randomExtras.Length);
 			randomExtras [r].SetActive (true);
 

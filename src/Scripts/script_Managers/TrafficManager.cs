@@ -18,8 +18,8 @@ public class TrafficManager : MonoBehaviour
 	public float timerGeneral;
 
 	//  SPEED
-	private float minSpeed = 50f;
-	private float maxSpeed = 20f;
+	private float minSpeed = 20f;
+	private float maxSpeed = 50f;
 
 	//  INFO
 	public int vehicleCount;

@@ -136,10 +136,10 @@ public static class VehicleColors
 		darkColors.Add (getColorFrom255 (191f, 105f, 30f));
 		darkColors.Add (getColorFrom255 (220f, 103f, 0f));
 		darkColors.Add (getColorFrom255 (55f, 115f, 20f));
-		vividColors.Add (getColorFrom255 (193f, 193f, 193f));
-		vividColors.Add (getColorFrom255 (230f, 230f, 230f));
-		vividColors.Add (getColorFrom255 (193f, 193f, 193f));
-		vividColors.Add (getColorFrom255 (230f, 230f, 230f));
+		darkColors.Add (getColorFrom255 (193f, 193f, 193f));
+		darkColors.Add (getColorFrom255 (230f, 230f, 230f));
+		darkColors.Add (getColorFrom255 (193f, 193f, 193f));
+		darkColors.Add (getColorFrom255 (230f, 230f, 230f));
 
 
 

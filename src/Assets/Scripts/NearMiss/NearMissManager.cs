@@ -62,14 +62,14 @@ public class NearMissManager : MonoBehaviour
                     }
                 break;
             case NearMissDetection.LAYER:
-                    if ((1 << collision.gameObject.layer) == detectionLayer.value)
+                    if (((1 << collision.gameObject.layer) & detectionLayer.value) != 0)
                     {
                         log("Near miss  to an object - " + collision.gameObject.name + " (By LAYER)");
                         nearMiss(collision.gameObject);
                     }
                 break;
             case NearMissDetection.ANY:
-                    if (collision.gameObject.tag == tagObject || (1 << collision.gameObject.layer) == detectionLayer)
+                    if (collision.gameObject.tag == tagObject || ((1 << collision.gameObject.layer) & detectionLayer) != 0)
                     {
                         log("Near miss to an object - " + collision.gameObject.name + " (By TAG or LAYER)");
                         nearMiss(collision.gameObject);

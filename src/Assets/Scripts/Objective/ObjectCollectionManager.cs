@@ -59,8 +59,11 @@ public class ObjectCollectionManager : MonoBehaviour
     // event handler for object collection
     public void collectObject(GameObject thisObject, GameObject touchedObject, int touchCount)
     {
-        objectToCollect.SetActive(false);
-        spawnObject(false);
+        if (isManagerActive)
+        {
+            objectToCollect.SetActive(false);
+            spawnObject(false);
+        }
     }
 
     // spawns a random object if it is not equal to previous one

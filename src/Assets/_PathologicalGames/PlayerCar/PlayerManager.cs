@@ -84,7 +84,7 @@ public class PlayerManager : MonoBehaviour
 
         if (timerSecondForDistance > 1f && speed > 0f)
         {
-            distance += (carTelemetry.speed / 3600f) * 2f;
+            distance += (carTelemetry.speed / 3600f) * timerSecondForDistance;
             timerSecondForDistance = 0f;
         }
 

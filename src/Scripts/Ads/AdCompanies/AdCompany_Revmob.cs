@@ -47,7 +47,7 @@ public class AdCompany_Revmob : MonoBehaviour, IAdCompany
 	public void showBanner(bool isShow){
 	}
 	public void showInterstitial(bool isShow){
-		if(isShow){
+		if(isShow && checkActive()){
 			if(isPreloadAds  && preLoadedFullScreen != null){
 				preLoadedFullScreen.Show();
 				preLoadedFullScreen = revmob.CreateFullscreen();

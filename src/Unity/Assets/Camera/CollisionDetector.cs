@@ -50,13 +50,13 @@ public class CollisionDetector : MonoBehaviour {
 					broadcast(gameObject, collision.gameObject);
 				}
 			}else if(collisionLevel == CollisionLevel.LAYER){
-				if((1 << collision.gameObject.layer) == detectionLayer.value){
+				if(((1 << collision.gameObject.layer) & detectionLayer.value) != 0){
 					log("Collided (ENTER) to an object - " + collision.gameObject.name + " (By LAYER)");
 					collided();
 					broadcast(gameObject, collision.gameObject);
 				}
 			}else if(collisionLevel == CollisionLevel.ANY){
-				if(collision.gameObject.tag == tagCollisionObject || (1 << collision.gameObject.layer) == detectionLayer){
+				if(collision.gameObject.tag == tagCollisionObject || ((1 << collision.gameObject.layer) & detectionLayer) != 0){
 					log("Collided (ENTER) to an object - " + collision.gameObject.name + " (By TAG or LAYER)");
 					collided();
 					broadcast(gameObject, collision.gameObject);
@@ -79,14 +79,14 @@ public class CollisionDetector : MonoBehaviour {
 					broadcast(gameObject, collision.gameObject);
 				}
 			}else if(collisionLevel == CollisionLevel.LAYER){
-				if(collision.gameObject.activeSelf && (1 << collision.gameObject.layer) == detectionLayer.value){
+				if(collision.gameObject.activeSelf && ((1 << collision.gameObject.layer) & detectionLayer.value) != 0){
 					log("Collided (TRIGGER) to an object - " + collision.gameObject.name + " (By LAYER)");
 					collision.gameObject.SetActive(false);
 					collided();
 					broadcast(gameObject, collision.gameObject);
 				}
 			}else if(collisionLevel == CollisionLevel.ANY){
-				if(collision.gameObject.activeSelf && (collision.gameObject.tag == tagCollisionObject || (1 << collision.gameObject.layer) == detectionLayer)){
+				if(collision.gameObject.activeSelf && (collision.gameObject.tag == tagCollisionObject || ((1 << collision.gameObject.layer) & detectionLayer) != 0)){
 					log("Collided (TRIGGER) to an object - " + collision.gameObject.name + " (By TAG or LAYER)");
 					collision.gameObject.SetActive(false);
 					collided();

@@ -26,7 +26,6 @@ public class ParkDetector : MonoBehaviour {
 	void OnTriggerEnter(Collider other){
 		if(isObjectIgnored(other.gameObject)){
 			log("This object ignored - " + other.gameObject.name);
-			isVehicleInParkingLot = false;
 			return;
 		}
 		
@@ -35,11 +34,11 @@ public class ParkDetector : MonoBehaviour {
 				isVehicleInParkingLot = true;
 			}
 		}else if(detectionType == ParkDetection.LAYER){
-			if((1 << other.gameObject.layer) == detectionLayer.value){
+			if(((1 << other.gameObject.layer) & detectionLayer.value) != 0){
 				isVehicleInParkingLot = true;
 			}
 		}else if(detectionType == ParkDetection.ANY){
-			if(other.gameObject.tag == tagParkableObject || (1 << other.gameObject.layer) == detectionLayer){
+			if(other.gameObject.tag == tagParkableObject || ((1 << other.gameObject.layer) & detectionLayer) != 0){
 				isVehicleInParkingLot = true;
 			}
 		}
@@ -48,7 +47,6 @@ public class ParkDetector : MonoBehaviour {
 	void OnTriggerExit(Collider other){
 		if(isObjectIgnored(other.gameObject)){
 			log("This object ignored - " + other.gameObject.name);
-			isVehicleInParkingLot = false;
 			return;
 		}
 
@@ -57,11 +55,11 @@ public class ParkDetector : MonoBehaviour {
 				isVehicleInParkingLot = false;
 			}
 		}else if(detectionType == ParkDetection.LAYER){
-			if((1 << other.gameObject.layer) == detectionLayer.value){
+			if(((1 << other.gameObject.layer) & detectionLayer.value) != 0){
 				isVehicleInParkingLot = false;
 			}
 		}else if(detectionType == ParkDetection.ANY){
-			if(other.gameObject.tag == tagParkableObject || (1 << other.gameObject.layer) == detectionLayer){
+			if(other.gameObject.tag == tagParkableObject || ((1 << other.gameObject.layer) & detectionLayer) != 0){
 				isVehicleInParkingLot = false;
 			}
 		}
